@@ -25,7 +25,7 @@ public class TLMNLogicCenter {
 
     public static List<Card[]> arrangeCards(List<Card> cards) {
         // Later groupings assume ascending rank order.
-        cards = CardArrangement.sortCardsByRank(cards, SortOrderType.ASC);
+        cards = CardArrangement.sortCardsByRank(cards, SortOrderType.ASCENDING);
         List<Card[]> ways = new List<Card[]>();
         // Twos are collected here but never used further in this method.
         List<Card> wayTwos = new List<Card>();
@@ -203,7 +203,7 @@ public class TLMNLogicCenter {
     /// 6, 8.
     /// </summary>
     private static List<Rank> FindRankAnchor(List<Card> cards) {
-        cards = CardArrangement.sortCardsByRank(cards, SortOrderType.ASC);
+        cards = CardArrangement.sortCardsByRank(cards, SortOrderType.ASCENDING);
         Rank rankTmp = null;
         List<Rank> rankAnchor = new List<Rank>();
         for (int i = 0; i < cards.Count; i++) {
@@ -306,7 +306,7 @@ public class TLMNLogicCenter {
     /// </summary>
     private static Dictionary<Rank, List<Card>> ConvertToDictionary(List<Card> cards) {
         Dictionary<Rank, List<Card>> cardDictionary = new Dictionary<Rank, List<Card>>();
-        List<Card> sortedCards = CardArrangement.sortCardsByRank(cards, SortOrderType.ASC);
+        List<Card> sortedCards = CardArrangement.sortCardsByRank(cards, SortOrderType.ASCENDING);
         List<List<Card>> cardDictions = new List<List<Card>>(sortedCards.Count);
         foreach (Card card in sortedCards) {
             bool isContainKey = false;
@@ -324,7 +324,7 @@ public class TLMNLogicCenter {
         }
         for (int i = 0; i < cardDictionary.Keys.Count; i++) {
             Rank rank = cardDictionary.Keys.ElementAt(i);
-            cardDictionary[rank] = CardArrangement.sortCardsBySuit(cardDictionary[rank], SortOrderType.ASC);
+            cardDictionary[rank] = CardArrangement.sortCardsBySuit(cardDictionary[rank], SortOrderType.ASCENDING);
         }
         return cardDictionary;
     }

@@ -30,7 +30,7 @@ namespace CardLib.Model
         /// <summary>
         /// <typeparam name="Rank">rank object</typeparam>
         /// </summary>
-        private static readonly Rank TWO = new Rank(EnumRank.two);
+        public static readonly Rank TWO = new Rank(EnumRank.two);
         /// <summary>
         /// <typeparam name="Rank">rank object</typeparam>
         /// </summary>

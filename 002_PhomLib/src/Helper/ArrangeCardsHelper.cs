@@ -5,6 +5,7 @@ using PhomLib.Graph;
 using CardLib.Model;
 using PhomLib.Tree;
 using PhomLib.Utility;
+using PhomLib.Models;
 using CardLib.Utilities;
 
 namespace PhomLib.Helper
