@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using CardLib.Model;
+using CardLib.Utilities;
 using PhomLib.Utility;
 using PhomLib.Models;
 
@@ -34,7 +35,9 @@ namespace PhomLib
             {
                 foreach (PhomMeld x in xx.Melds)
                 {
+                    Console.WriteLine(x);
                 }
+                Console.WriteLine(CardGameCommonUtils.implode(xx.RemainingCards, " "));
 
             }
           

@@ -90,8 +90,8 @@ namespace CardLib.Model
             {
                 // "10♣" gives rank "10" and suit "♣". Input shorter than two characters returns
                 // null.
-                string suitStr = str.Substring(s.Length - 1);
-                string rankStr = str.Substring(0, s.Length - 1);
+                string suitStr = s.Substring(s.Length - 1);
+                string rankStr = s.Substring(0, s.Length - 1);
                 Suit suit = Suit.fromString(suitStr);//determine suit icon
                 Rank rank = Rank.fromString(rankStr);
                 return this.getCard(rank, suit);

@@ -513,7 +513,7 @@ namespace PhomLib.Utility
             // of its own; among the survivors it prefers more melds, then fewer remaining cards,
             // and keeps the first one seen on a tie. With no survivor it throws, so callers that
             // treat the throw as "not allowed" rely on this.
-            List<MeldsAndRemainingCards> meldsAndRemainingCardsList = caculateExistingMeldsInAllWay(cards, stolenCards);
+            List<MeldsAndRemainingCards> meldsAndRemainingCardsList = new PhomMeldHelper(CardArrangement).caculateExistingMeldsInAllWay(cards);
 
             // This list gathers stolen cards across all rejected splits and is used only for the
             // exception message built at the end.
