@@ -354,6 +354,9 @@ public class TLMNLogicCenter {
                 listDragon.Add(item[0]);
             }
         }
+        for (int i = 0; i < listDragon.Count; i++) {
+            cards.Remove(listDragon[i]);
+        }
         return listDragon;
     }
     #endregion
