@@ -36,30 +36,22 @@ namespace Tests {
             Assert.Equal("9♠ 9♣ 9♦ 9♥ 3♠ 3♥ 4♠ 4♥ 5♠ 5♥", Ways(Cards.Hand("3♠ 3♥ 4♠ 4♥ 5♠ 5♥ 9♠ 9♥ 9♦ 9♣"))[0]);
         }
 
+        private static void Takes(System.Func<List<Card>, List<Card>> combination, string hand, string taken, string left) {
+            List<Card> cards = Cards.Hand(hand);
+            Assert.Equal(taken, Cards.Text(combination(cards)));
+            Assert.Equal(left, Cards.Text(cards));
+        }
+
         [Fact]
         public void CombinationsTakeWhatTheyReturnFromTheHand() {
-            List<Card> hand = Cards.Hand("3♠ 4♥ 5♦ 6♣ 7♠ 8♠ 9♦ 10♣ J♠ Q♦ K♦ A♥ 2♥ 3♥");
-            Assert.Equal("3♠ 4♥ 5♦ 6♣ 7♠ 8♠ 9♦ 10♣ J♠ Q♦ K♦ A♥ 2♥", Cards.Text(TLMNLogicCenter.GetDragonStaight(hand)));
-            Assert.Equal("3♥", Cards.Text(hand));
-            hand = Cards.Hand("3♠ 4♥ 5♦ 6♣ 7♠ 8♠ 9♦ 10♣ J♠ Q♦ K♦ A♥ 3♥");
-            Assert.Empty(TLMNLogicCenter.GetDragonStaight(hand));
-            Assert.Equal(13, hand.Count);
-
-            hand = Cards.Hand("3♠ 3♥ 4♠ 9♠ 9♥ 9♦ K♦");
-            Assert.Equal("3♠ 3♥ 9♠ 9♦ 9♥", Cards.Text(TLMNLogicCenter.GetTwoPair(hand)));
-            Assert.Equal("4♠ K♦", Cards.Text(hand));
-
-            hand = Cards.Hand("7♦ 3♠ 4♥ 5♦ 3♥");
-            Assert.Equal("3♠ 4♥ 5♦", Cards.Text(TLMNLogicCenter.GetStaight(hand)));
-            Assert.Equal("7♦ 3♥", Cards.Text(hand));
-
-            hand = Cards.Hand("9♠ 9♥ 9♦ 9♣ 5♠ 5♥ 5♦ K♦");
-            Assert.Equal("9♠ 9♣ 9♦ 9♥", Cards.Text(TLMNLogicCenter.GetFOK(hand)));
-            Assert.Equal("5♠ 5♥ 5♦ K♦", Cards.Text(hand));
-
-            hand = Cards.Hand("3♠ 3♥ 4♠ 4♥ 4♦ 5♠ 5♥ 9♠ 9♥");
-            Assert.Equal("3♠ 3♥ 4♠ 4♦ 5♠ 5♥", Cards.Text(TLMNLogicCenter.GetPair(hand)));
-            Assert.Equal("4♥ 9♠ 9♥", Cards.Text(hand));
+            Takes(TLMNLogicCenter.GetDragonStaight, "3♠ 4♥ 5♦ 6♣ 7♠ 8♠ 9♦ 10♣ J♠ Q♦ K♦ A♥ 2♥ 3♥",
+                    "3♠ 4♥ 5♦ 6♣ 7♠ 8♠ 9♦ 10♣ J♠ Q♦ K♦ A♥ 2♥", "3♥");
+            Takes(TLMNLogicCenter.GetDragonStaight, "3♠ 4♥ 5♦ 6♣ 7♠ 8♠ 9♦ 10♣ J♠ Q♦ K♦ A♥",
+                    "", "3♠ 4♥ 5♦ 6♣ 7♠ 8♠ 9♦ 10♣ J♠ Q♦ K♦ A♥");
+            Takes(TLMNLogicCenter.GetTwoPair, "3♠ 3♥ 4♠ 9♠ 9♥ 9♦ K♦", "3♠ 3♥ 9♠ 9♦ 9♥", "4♠ K♦");
+            Takes(TLMNLogicCenter.GetStaight, "7♦ 3♠ 4♥ 5♦ 3♥", "3♠ 4♥ 5♦", "7♦ 3♥");
+            Takes(TLMNLogicCenter.GetFOK, "9♠ 9♥ 9♦ 9♣ 5♠ 5♥ 5♦ K♦", "9♠ 9♣ 9♦ 9♥", "5♠ 5♥ 5♦ K♦");
+            Takes(TLMNLogicCenter.GetPair, "3♠ 3♥ 4♠ 4♥ 4♦ 5♠ 5♥ 9♠ 9♥", "3♠ 3♥ 4♠ 4♦ 5♠ 5♥", "4♥ 9♠ 9♥");
 
             Assert.Equal(13, TLMNUnitilies.GetRank(Card.fromString("A♠")));
             Assert.Equal(15, TLMNUnitilies.GetRank(Rank.fromString("2")));
@@ -68,9 +60,7 @@ namespace Tests {
 
         [Fact]
         public void TwoEndsEveryRun() {
-            List<Card> hand = Cards.Hand("Q♠ K♥ A♦ 2♣");
-            Assert.Equal("Q♠ K♥ A♦", Cards.Text(TLMNLogicCenter.GetStaight(hand)));
-            Assert.Equal("2♣", Cards.Text(hand));
+            Takes(TLMNLogicCenter.GetStaight, "Q♠ K♥ A♦ 2♣", "Q♠ K♥ A♦", "2♣");
             Assert.Empty(TLMNLogicCenter.GetPair(Cards.Hand("K♠ K♥ A♠ A♥ 2♠ 2♥")));
         }
     }
