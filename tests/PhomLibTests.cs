@@ -24,11 +24,19 @@ namespace Tests
             return string.Join(" | ", split.Melds) + " / " + Cards.Text(split.RemainingCards);
         }
 
-        private static string StolenCardError(Action action)
+        /// <summary>
+        /// PhomLib's exceptions are internal, so they are told apart by their type's name.
+        /// </summary>
+        private static string Thrown(string exceptionName, Action action)
         {
             System.Exception ex = Assert.ThrowsAny<System.Exception>(action);
-            Assert.Equal("NoMeldForStolenCardException", ex.GetType().Name);
+            Assert.Equal(exceptionName, ex.GetType().Name);
             return ex.Message;
+        }
+
+        private static string StolenCardError(Action action)
+        {
+            return Thrown("NoMeldForStolenCardException", action);
         }
 
         [Fact]
@@ -59,8 +67,7 @@ namespace Tests
             Assert.Null(set.getBaseSuit());
 
             PhomMeld invalid = new PhomMeld();
-            System.Exception ex = Assert.ThrowsAny<System.Exception>(() => invalid.createFromExistingCards(Cards.Hand("7♠ 9♠ 10♠")));
-            Assert.Equal("PhomMeldInvalidException", ex.GetType().Name);
+            Thrown("PhomMeldInvalidException", () => invalid.createFromExistingCards(Cards.Hand("7♠ 9♠ 10♠")));
             Assert.Equal(0, invalid.size());
         }
 
