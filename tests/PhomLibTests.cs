@@ -42,7 +42,8 @@ namespace Tests
         [Fact]
         public void StartListsTheGroupingsOfItsSampleHand()
         {
-            // No split gives both stolen cards, 9♥ and 8♣, a meld, so none is listed.
+            // Neither split the meld search finds gives both stolen cards, 9♥ and 8♣, a meld, so
+            // none is listed.
             Assert.Equal("Meld\n=============================== End \n", Cards.RunMain(typeof(PhomLogicCenter).Assembly));
         }
 
