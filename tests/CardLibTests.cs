@@ -26,6 +26,8 @@ namespace Tests
             Assert.Equal("Q♠", Card.fromString("q♠").ToString());
             Assert.Null(Card.fromString("  "));
             Assert.Equal(43, Card.fromString("J♥").Id);
+            Assert.False(Card.fromString("J♥").Equals(null));
+            Assert.False(Card.fromString("J♥").Equals("J♥"));
             Assert.Equal("J♥", Card.fromValue(43).ToString());
             Assert.Equal("A♠", Card.stringFromValue(0));
             Assert.Equal("10", Rank.fromString("10").iconToString());

@@ -58,6 +58,7 @@ namespace CardLib.Model
         public override bool Equals(object obj)
         {
             Card c = obj as Card;
+            if (c == null) return false;
             // Rank and Suit are compared by reference. Cards built from the shared static
             // instances of Rank and Suit therefore compare equal.
             return this.rank == c.rank && this.suit == c.suit;
