@@ -96,6 +96,8 @@ namespace Tests
             Assert.Equal(new[] { "5♠ 5♥ 5♦ / 6♦ 6♠ 7♦ 7♠" }, PhomLogicCenter.caculateExistingMeldsInAllWay(hand, stolen).Select(Melds));
             Assert.Equal(new[] { "5♠ 5♥ 5♦ / 6♦ 6♠ 7♦ 7♠" }, PhomLogicCenter.caculateExistingMeldsRankPriorityHigh(hand, stolen).Select(Melds));
             Assert.Empty(PhomLogicCenter.caculateExistingMeldsSuitPriorityHigh(hand, stolen));
+            // The fourth five joins the meld in the suit-first search too.
+            Assert.Equal(new[] { "5♠ 5♥ 5♦ 5♣ / " }, PhomLogicCenter.caculateExistingMeldsSuitPriorityHigh(Cards.Hand("5♠ 5♥ 5♦ 5♣"), NoStolen).Select(Melds));
         }
 
         [Fact]

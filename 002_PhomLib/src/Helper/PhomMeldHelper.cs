@@ -88,8 +88,8 @@ namespace PhomLib.Helper
                 List<Card> sortedCards = new List<Card>(cardArrangement.sortCardsByRank(new List<Card>(cards), t));
 
                 // A float bound lets the loop run ceil(count/3) times; for example, 7 cards gives
-                // 2.33, so 3 passes. This differs from the suit-priority version, which uses
-                // integer division.
+                // 2.33, so 3 passes, and the pass that finds no meld offers the leftovers to the
+                // melds.
                 float n = sortedCards.Count / 3f;
                 for (int i = 0; i < n; i++)
                 {
@@ -178,8 +178,8 @@ namespace PhomLib.Helper
 
                 List<Card> sortedCards = new List<Card>(cardArrangement.sortCardsByRank(new List<Card>(cards), t));
 
-                // Integer division gives floor(count/3) passes; for example, 7 cards gives 2.
-                int n = sortedCards.Count / 3;
+                // As in the rank-priority version, 7 cards gives 3 passes.
+                float n = sortedCards.Count / 3f;
                 for (int i = 0; i < n; i++)
                 {
                     PhomMeld phomMeld = getMeldByPriority(sortedCards, true);
