@@ -206,8 +206,8 @@ namespace Tests
         {
             // Taking 6♥ out of the middle of a four-card run leaves no meld.
             Assert.True(PhomLogicCenter.RequireCardInMeld(Card.fromString("6♥"), Cards.Hand("5♥ 6♥ 7♥ 8♥"), Cards.Hand("7♥")));
-            // A card in no meld with a stolen card counts as required.
-            Assert.True(PhomLogicCenter.RequireCardInMeld(Card.fromString("K♦"), Cards.Hand("5♥ 6♥ 7♥ K♦"), Cards.Hand("7♥")));
+            // A card in no meld with a stolen card is free.
+            Assert.False(PhomLogicCenter.RequireCardInMeld(Card.fromString("K♦"), Cards.Hand("5♥ 6♥ 7♥ K♦"), Cards.Hand("7♥")));
             Assert.False(PhomLogicCenter.RequireCardInMeld(Card.fromString("6♥"), Cards.Hand("5♥ 6♥ 7♥ 8♥"), NoStolen));
         }
     }

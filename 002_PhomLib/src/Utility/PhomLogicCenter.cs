@@ -448,10 +448,12 @@ namespace PhomLib.Utility
             if (card == null || hand == null || hand.Count == 0 || stolens == null || stolens.Count == 0)
                 return false;
             List<Card> cardInMelds = ListCardInMeldWhenTouch(card, hand, stolens);
-            // A null result means no meld holds both the touched card and a stolen card. Exactly
-            // three cards means that meld falls apart once the touched card is removed. Both cases
-            // count as required.
-            if (cardInMelds == null || cardInMelds.Count == 3) // TH: lung(3 cards) or no stolen cards
+            // A null result means no meld holds both the touched card and a stolen card, so the
+            // card is free. Exactly three cards means that meld falls apart once the touched card
+            // is removed, so the card is required.
+            if (cardInMelds == null) // TH: no stolen cards
+                return false;
+            if (cardInMelds.Count == 3) // TH: lung(3 cards)
                 return true;
             // The touched card is taken out of a meld of four or more, and the rest is checked
             // again. If the rest still forms a meld, the card can be spared.
