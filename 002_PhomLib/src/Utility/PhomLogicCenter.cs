@@ -370,9 +370,8 @@ namespace PhomLib.Utility
         }
 
         /// <summary>
-        /// This returns true as soon as any one way in the first list matches any way in the second
-        /// list, provided the two counts are equal. It does not require the two lists to match in
-        /// full.
+        /// This returns true when the two counts are equal and every way in the first list matches
+        /// some way in the second list.
         /// </summary>
         private static bool isSimilarListWay(List<Card[]> way1, List<Card[]> way2)
         {
@@ -385,15 +384,18 @@ namespace PhomLib.Utility
 
             for (int i = 0; i < way1.Count; i++)
             {
+                bool isSimilar = false;
                 for (int j = 0; j < way2.Count; j++)
                 {
                     if (isSimilarWay(way1[i], way2[j]))
                     {
-                        return true;
+                        isSimilar = true;
                     }
                 }
+                if (!isSimilar)
+                    return false;
             }
-            return false;
+            return true;
         }
 
         /// <summary>
