@@ -27,7 +27,7 @@ namespace PhomLib.Models
 
         public override string ToString()
         {
-            return Melds + " melds: " + Melds.ToString() + " -- remaining cards: " + CardGameCommonUtils.implode(RemainingCards, " ");
+            return Melds.Count + " melds: " + CardGameCommonUtils.implode(Melds, ", ") + " -- remaining cards: " + CardGameCommonUtils.implode(RemainingCards, " ");
         }
 
         public bool isRemainingCardsEquals(MeldsAndRemainingCards other)
