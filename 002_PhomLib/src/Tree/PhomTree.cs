@@ -21,13 +21,12 @@ namespace PhomLib.Tree
         {
             List<PhomTreeNode> ret = new List<PhomTreeNode>();
             PhomTreeNode cNode = node;
-            do
+            while ((object)cNode != (object)this.Root)
             {
                 // Inserting at the front builds the root-to-node order while walking upward.
                 ret.Insert(0, cNode);
                 cNode = (PhomTreeNode)cNode.Parent;
             }
-            while ((object)cNode != (object)this.Root);
             ret.Insert(0, this.Root);
             return ret;
         }
