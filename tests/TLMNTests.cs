@@ -52,6 +52,8 @@ namespace Tests {
             Takes(TLMNLogicCenter.GetStaight, "7♦ 3♠ 4♥ 5♦ 3♥", "3♠ 4♥ 5♦", "7♦ 3♥");
             Takes(TLMNLogicCenter.GetFOK, "9♠ 9♥ 9♦ 9♣ 5♠ 5♥ 5♦ K♦", "9♠ 9♣ 9♦ 9♥", "5♠ 5♥ 5♦ K♦");
             Takes(TLMNLogicCenter.GetPair, "3♠ 3♥ 4♠ 4♥ 4♦ 5♠ 5♥ 9♠ 9♥", "3♠ 3♥ 4♠ 4♦ 5♠ 5♥", "4♥ 9♠ 9♥");
+            Takes(TLMNLogicCenter.GetPair, "3♠ 3♥ 4♠ 4♥ 5♠ 5♥ 7♠ 7♥ 8♠ 8♥ 9♠ 9♥ K♦",
+                    "3♠ 3♥ 4♠ 4♥ 5♠ 5♥ 7♠ 7♥ 8♠ 8♥ 9♠ 9♥", "K♦");
 
             Assert.Equal(13, TLMNUnitilies.GetRank(Card.fromString("A♠")));
             Assert.Equal(15, TLMNUnitilies.GetRank(Rank.fromString("2")));

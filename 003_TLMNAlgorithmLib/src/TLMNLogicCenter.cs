@@ -484,6 +484,8 @@ public class TLMNLogicCenter {
                         j--;
                     }
                 }
+                // The scan goes on at the first rank after this run.
+                i = j - 1;
 
                 for (int k = 0; k < pairCards.Count; k++) {
                     cards.Remove(pairCards[k]);
