@@ -449,7 +449,7 @@ public class TLMNLogicCenter {
     #region Get Pair
     /// <summary>
     /// Collects runs of three or more consecutive ranks that each hold at least two cards. A triple
-    /// gives only its first two cards.
+    /// or a four gives only its first two cards.
     /// </summary>
     public static List<Card> GetPair(List<Card> cards) {
         List<Card> pairCards = new List<Card>();
@@ -471,7 +471,7 @@ public class TLMNLogicCenter {
                 for (int k = i; k < j; k++) {
                     if (cardDictionary.Values.ToList<List<Card>>()[k].Count == 2) {
                         pairCards.AddRange(cardDictionary.Values.ToList<List<Card>>()[k]);
-                    } else if (cardDictionary.Values.ToList<List<Card>>()[k].Count == 3) {
+                    } else if (cardDictionary.Values.ToList<List<Card>>()[k].Count > 2) {
                         pairCards.AddRange(cardDictionary.Values.ToList<List<Card>>()[k].GetRange(0, 2));
                     }
                 }
