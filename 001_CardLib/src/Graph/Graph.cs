@@ -69,7 +69,7 @@ namespace CardLib.Graph
         override public string ToString()
         {
             // Produces two lines, "vertex: ..." then "edges : ...", with a space after each item.
-            string delimiter = "";
+            string result = "";
             string s1 = "";
             foreach (VertexClass item in this.Vertexs)
             {
@@ -80,9 +80,9 @@ namespace CardLib.Graph
             {
                 s2 += item.ToString() + " ";
             }
-            delimiter += "vertex: " + s1 + "\n";
-            delimiter += "edges : " + s2;
-            return delimiter;
+            result += "vertex: " + s1 + "\n";
+            result += "edges : " + s2;
+            return result;
         }
     }
 }

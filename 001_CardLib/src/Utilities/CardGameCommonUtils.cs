@@ -15,8 +15,7 @@ namespace CardLib.Utilities
             string line = "";
             foreach (T t in list)
             {
-                object o = (object)t;
-                line += o.ToString() + glue;
+                line += t.ToString() + glue;
             }
             // Covers an empty list, where line is shorter than the glue. With empty glue, the
             // Substring call keeps the whole line.
