@@ -122,9 +122,7 @@ namespace PhomLib.Graph
 
         private void resetEdgeVisited()
         {
-            List<PhomEdge> phomEdges = new List<PhomEdge>();
-            Edges.ForEach(e => phomEdges.Add((PhomEdge)e));
-            foreach (PhomEdge edge in phomEdges)
+            foreach (PhomEdge edge in Edges)
             {
                 edge.Visited = false;
             }

@@ -26,10 +26,8 @@ namespace PhomLib.Graph
         /// </summary>
         public List<PhomVertex> getNextVertex()
         {
-            List<PhomEdge> edges;
             List<PhomVertex> result = new List<PhomVertex>();
-            edges = this.Edges;
-            edges.ForEach(e => result.Add(e.getVertexNext(this)));
+            this.Edges.ForEach(e => result.Add(e.getVertexNext(this)));
 
             return result;
         }

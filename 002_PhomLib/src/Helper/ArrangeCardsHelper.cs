@@ -65,7 +65,7 @@ namespace PhomLib.Helper
            PhomTreeNode y = leaf;
            // Walks from the leaf up to the root and prepends, so the result reads in path order
            // from root to leaf.
-           for (PhomTreeNode x = (PhomTreeNode)leaf.getRoot(); y != x; y = (PhomTreeNode)y.Parent)
+           for (PhomTreeNode x = leaf.getRoot(); y != x; y = (PhomTreeNode)y.Parent)
                result.Insert(0, y.Card);
 
 

@@ -35,7 +35,7 @@ namespace PhomLib.Helper
             PhomTreeNode y = currNode;
             // Compares cards by reference along the current path only, so the same card may show
             // up again on a sibling branch.
-            for (PhomTreeNode x = (PhomTreeNode)root; y != x; y = (PhomTreeNode)y.Parent)
+            for (PhomTreeNode x = root; y != x; y = (PhomTreeNode)y.Parent)
                 if (y.Card == card) return true;
 
             return false;

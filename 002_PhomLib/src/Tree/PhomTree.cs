@@ -21,7 +21,7 @@ namespace PhomLib.Tree
         {
             List<PhomTreeNode> ret = new List<PhomTreeNode>();
             PhomTreeNode cNode = node;
-            while ((object)cNode != (object)this.Root)
+            while (cNode != this.Root)
             {
                 // Inserting at the front builds the root-to-node order while walking upward.
                 ret.Insert(0, cNode);
