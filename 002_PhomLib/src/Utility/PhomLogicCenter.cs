@@ -142,7 +142,7 @@ namespace PhomLib.Utility
                     return false;
                 }
             }
-            catch (NoMeldForStolenCardException ex)
+            catch (NoMeldForStolenCardException)
             {
                 return false;
             }
@@ -194,7 +194,7 @@ namespace PhomLib.Utility
                 PhomLogicCenter.caculateExistingMelds(cardsInHand, stolenCards);
                 return true;
             }
-            catch (NoMeldForStolenCardException ex)
+            catch (NoMeldForStolenCardException)
             {
                 return false;
             }
@@ -553,7 +553,7 @@ namespace PhomLib.Utility
                 if (!meldValid)
                     continue;
                 List<Card> remainingCards = meldsAndRemainingCards.RemainingCards;
-                bool remainValid = false;
+                bool stolenCardRemains = false;
                 // A split is also rejected when any stolen card is left among the remaining cards.
                 // The first such card is recorded so the exception can name which stolen cards
                 // found no meld.
@@ -563,11 +563,11 @@ namespace PhomLib.Utility
                     {
                         if (stolenCardsInRemain.IndexOf(card) == -1)
                             stolenCardsInRemain.Add(card);
-                        remainValid = true;
+                        stolenCardRemains = true;
                         break;
                     }
                 }
-                if (!remainValid)
+                if (!stolenCardRemains)
                 {
                     meldsAndRemainingCardsValidList.Add(meldsAndRemainingCards);
                 }
@@ -648,18 +648,18 @@ namespace PhomLib.Utility
                 if (!meldValid)
                     continue;
                 List<Card> remainingCards = meldsAndRemainingCards.RemainingCards;
-                bool remainValid = false;
+                bool stolenCardRemains = false;
                 foreach (Card card in remainingCards)
                 {
                     if (stolenCards.IndexOf(card) != -1)
                     {
                         if (stolenCardsInRemain.IndexOf(card) == -1)
                             stolenCardsInRemain.Add(card);
-                        remainValid = true;
+                        stolenCardRemains = true;
                         break;
                     }
                 }
-                if (!remainValid)
+                if (!stolenCardRemains)
                 {
                     meldsAndRemainingCardsValidList.Add(meldsAndRemainingCards);
                 }
@@ -700,18 +700,18 @@ namespace PhomLib.Utility
                 if (!meldValid)
                     continue;
                 List<Card> remainingCards = meldsAndRemainingCards.RemainingCards;
-                bool remainValid = false;
+                bool stolenCardRemains = false;
                 foreach (Card card in remainingCards)
                 {
                     if (stolenCards.IndexOf(card) != -1)
                     {
                         if (stolenCardsInRemain.IndexOf(card) == -1)
                             stolenCardsInRemain.Add(card);
-                        remainValid = true;
+                        stolenCardRemains = true;
                         break;
                     }
                 }
-                if (!remainValid)
+                if (!stolenCardRemains)
                 {
                     meldsAndRemainingCardsValidList.Add(meldsAndRemainingCards);
                 }
@@ -751,18 +751,18 @@ namespace PhomLib.Utility
                 if (!meldValid)
                     continue;
                 List<Card> remainingCards = meldsAndRemainingCards.RemainingCards;
-                bool remainValid = false;
+                bool stolenCardRemains = false;
                 foreach (Card card in remainingCards)
                 {
                     if (stolenCards.IndexOf(card) != -1)
                     {
                         if (stolenCardsInRemain.IndexOf(card) == -1)
                             stolenCardsInRemain.Add(card);
-                        remainValid = true;
+                        stolenCardRemains = true;
                         break;
                     }
                 }
-                if (!remainValid)
+                if (!stolenCardRemains)
                 {
                     meldsAndRemainingCardsValidList.Add(meldsAndRemainingCards);
                 }
@@ -846,7 +846,7 @@ namespace PhomLib.Utility
             {
                 cardListAfter.Add(card);
                 stolenCardsAfter.Add(card);
-                MeldsAndRemainingCards meldsAndRemainingCardsAfter = caculateExistingMelds(cardListAfter, stolenCardsAfter);
+                caculateExistingMelds(cardListAfter, stolenCardsAfter);
                 return true;
             }
             catch (NoMeldForStolenCardException ex)
