@@ -232,8 +232,7 @@ public class TLMNLogicCenter {
     private static bool IsNext(Card card1, Card card2) {
         int rank1 = TLMNUnitilies.GetRank(card1);
         int rank2 = TLMNUnitilies.GetRank(card2);
-        bool check = (rank2 - rank1) == 1;
-        return check;
+        return (rank2 - rank1) == 1;
     }
 
     private static bool IsNext(Rank rank1, Rank rank2) {
@@ -243,8 +242,7 @@ public class TLMNLogicCenter {
         }
         int rankValue1 = TLMNUnitilies.GetRank(rank1);
         int rankValue2 = TLMNUnitilies.GetRank(rank2);
-        bool check = (rankValue2 - rankValue1) == 1;
-        return check;
+        return (rankValue2 - rankValue1) == 1;
     }
 
     #region way
@@ -254,8 +252,6 @@ public class TLMNLogicCenter {
     /// </summary>
     private static bool checkWay(List<Card> way1, List<Card> way2) {
         for (int i = 0; i < way1.Count; i++) {
-            Card card1 = way1[i];
-            Card card2 = way2[i];
             if (way1[i].Id != way2[i].Id) {
                 return false;
             }
@@ -307,7 +303,6 @@ public class TLMNLogicCenter {
     private static Dictionary<Rank, List<Card>> ConvertToDictionary(List<Card> cards) {
         Dictionary<Rank, List<Card>> cardDictionary = new Dictionary<Rank, List<Card>>();
         List<Card> sortedCards = CardArrangement.sortCardsByRank(cards, SortOrderType.ASCENDING);
-        List<List<Card>> cardDictions = new List<List<Card>>(sortedCards.Count);
         foreach (Card card in sortedCards) {
             bool isContainKey = false;
             foreach (Rank item in cardDictionary.Keys) {
@@ -371,9 +366,8 @@ public class TLMNLogicCenter {
         List<Card> twoPairCards = new List<Card>();
         Dictionary<Rank, List<Card>> cardDictionary = ConvertToDictionary(cards);
         foreach (Rank key in cardDictionary.Keys) {
-            if (cardDictionary[key].ToList<Card>().Count > 1) {
-                List<Card> cardInKey = cardDictionary[key].ToList<Card>();
-                twoPairCards.AddRange(cardInKey);
+            if (cardDictionary[key].Count > 1) {
+                twoPairCards.AddRange(cardDictionary[key]);
             }
         }
         for (int i = 0; i < twoPairCards.Count; i++) {
@@ -402,7 +396,6 @@ public class TLMNLogicCenter {
             if (j - i > 2) {
                 bool isRemoveIndex = false;
                 for (int k = i; k < j; k++) {
-                    List<Card> ccc = cardDictionary.Values.ToList<List<Card>>()[k];
                     staightCards.Add(cardDictionary.Values.ToList<List<Card>>()[k][0]);
                     cards.Remove(cardDictionary.Values.ToList<List<Card>>()[k][0]);
                     // Once a rank's last card is used, its key is removed and the indexes step
@@ -433,9 +426,8 @@ public class TLMNLogicCenter {
         List<Card> allFOK = new List<Card>();
         Dictionary<Rank, List<Card>> cardDictionary = ConvertToDictionary(cards);
         foreach (Rank key in cardDictionary.Keys) {
-            if (cardDictionary[key].ToList<Card>().Count == 4) {
-                List<Card> cardInKey = cardDictionary[key].ToList<Card>();
-                allFOK.AddRange(cardInKey);
+            if (cardDictionary[key].Count == 4) {
+                allFOK.AddRange(cardDictionary[key]);
             }
         }
         for (int i = 0; i < allFOK.Count; i++) {
